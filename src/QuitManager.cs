@@ -7,7 +7,7 @@ public class QuitManager : MonoBehaviour {
 	void Update()
 	{
 		// The back key quits only from the main menu, and only while the quit dialog is hidden.
-		if ((GameManager.Instance.currentState == GameManager.UserInteractionState.MainMenu) && Input.GetKeyDown(KeyCode.Escape) && quitPanel.activeInHierarchy == false)
+		if ((GameManager.Instance.currentState == GameManager.GameState.MainMenu) && Input.GetKeyDown(KeyCode.Escape) && quitPanel.activeInHierarchy == false)
 		{
 			Application.Quit();
 			SoundManager.Instance.PlayAudioSourceWithName("Button");

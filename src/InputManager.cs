@@ -13,6 +13,14 @@ public class InputManager : MonoBehaviour
         _instance = this;
     }
 
+    void Update()
+    {
+        if (once && GameManager.Instance.currentState == GameManager.GameState.GamePlay && Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
+        {
+            GameManager.Instance.OnTap();
+        }
+    }
+
     public void tapToPlayStart()
     {
         once = true;

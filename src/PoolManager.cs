@@ -12,6 +12,25 @@ public class PoolManager : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// An inactive dot from the pool, switched on; the pool grows when all are in use.
+    /// </summary>
+    public GameObject GetDot()
+    {
+        foreach (var t in pool)
+        {
+            if (!t.activeSelf)
+            {
+                t.SetActive(true);
+                return t;
+            }
+        }
+        GameObject dot = Instantiate(dotPrefab) as GameObject;
+        pool.Add(dot);
+        dot.SetActive(true);
+        return dot;
+    }
+
     public void InactivePool()
     {
         foreach (var t in pool)

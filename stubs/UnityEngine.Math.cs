@@ -52,6 +52,7 @@ namespace UnityEngine
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0, 1); }
+        public static float Abs(float f) { return Math.Abs(f); }
 
         // A critically damped spring towards target, as Unity's SmoothDamp with no speed limit.
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -138,5 +139,70 @@ public class JobTests
         string level = Shown(Run("click Play", "wait 1", "show"), 1);
         Assert.Contains("Level - Button 3\n", level);
         Assert.Contains("Level - Button 4 (disabled)\n", level);
+    }
+
+    static readonly string[] Fail1 = { "click Play", "wait 1", "click Level - Button 1", "tap", "tap", "wait 1.5" };
+
+    [Fact]
+    public void ClearingALevelShowsSuccessAndPlayGoesOnToTheNextOrReplaysTheLast()
+    {
+        string output = Run("click Play", "wait 1", "click Level - Button 1", "tap", "wait 1", "tap", "wait 1", "tap", "wait 1.5", "show",
+            "click Play", "wait 1", "show", "tap", "tap", "wait 1.5", "click Back", "wait 1", "click Play", "wait 1", "show");
+        Assert.Contains("  Success\n", Shown(output, 1));
+        Assert.Contains("Count \"1\"", Shown(output, 1));
+        Assert.Contains("  Rotator z=288.83\n", Shown(output, 2));
+        Assert.Equal(3, Count(Shown(output, 2), "Dot(Clone)"));
+        Assert.Contains("Level - Button 2\n", Shown(output, 3));
+        Assert.Contains("Level - Button 3 (disabled)\n", Shown(output, 3));
+
+        File.WriteAllText(prefs, "LEVELS-CROSSED=10\n");
+        output = Run("click Play", "wait 1", "click Level - Button 10", "wait 0.0333", "tap", "wait 0.2667", "tap", "wait 0.1333", "tap",
+            "wait 0.2667", "tap", "wait 0.1167", "tap", "wait 0.2833", "tap", "wait 0.1167", "tap", "wait 1.3167", "tap", "wait 0.1833", "tap",
+            "wait 1.5", "show", "click Play", "wait 1", "show");
+        Assert.Contains("Count \"10\"", Shown(output, 1));
+        Assert.Contains("  Rotator z=227.83\n", Shown(output, 2));
+        Assert.Equal(6, Count(Shown(output, 2), "Dot(Clone)"));
+    }
+
+    [Fact]
+    public void DotsPinnedTooCloseFailAndRetryPlaysTheLevelAgain()
+    {
+        var commands = new System.Collections.Generic.List<string>(Fail1) { "show", "click Retry", "wait 0.5", "show" };
+        string output = Run(commands.ToArray());
+        Assert.Contains("  Fail\n    FailText\n    Retry\n    Play\n", Shown(output, 1));
+        Assert.Contains("FailForSkip=1", File.ReadAllText(prefs));
+        Assert.Contains("  Rotator z=31\n", Shown(output, 2));
+        Assert.Equal(2, Count(Shown(output, 2), "Dot(Clone)"));
+
+        output = Run("click Play", "wait 1", "click Level - Button 1", "wait 0.05", "tap", "wait 5.8", "tap", "wait 1.5", "show");
+        Assert.Contains("  Fail\n", Shown(output, 1));
+    }
+
+    [Fact]
+    public void ThirdFailOffersTheSkipWhichPlaysTheNextLevel()
+    {
+        var commands = new System.Collections.Generic.List<string>(Fail1) { "click Retry", "tap", "tap", "wait 1.5", "show", "click Retry", "tap", "tap", "wait 1.5", "show" };
+        string output = Run(commands.Concat(new[] { "click Watch", "wait 1", "show", "wait 0.5", "tap", "tap", "wait 1.5", "show" }).ToArray());
+        Assert.DoesNotContain("SkipLevel", Shown(output, 1));
+        Assert.Contains("  Fail\n    Share\n    SkipLevel\n      Watch\n      Close\n", Shown(output, 2));
+        Assert.Contains("[Heyzap] video VideoAd_GameOver_SkipLevel", output);
+        Assert.Contains("  Rotator z=288.83\n", Shown(output, 3));
+        Assert.Contains("  Fail\n    FailText\n    Retry\n    Play\n", Shown(output, 4));
+        Assert.DoesNotContain("SkipLevel", Shown(output, 4));
+        Assert.Contains("Level - Button 2\n", Shown(Run("click Play", "wait 1", "show"), 1));
+
+        output = Run(commands.Concat(new[] { "click Close", "show" }).ToArray());
+        Assert.Contains("  Fail\n    FailText\n    Retry\n    Play\n", Shown(output, 3));
+        Assert.DoesNotContain("SkipLevel", Shown(output, 3));
+    }
+
+    [Fact]
+    public void ALevelWithDirectionAndSpeedChangesTurnsAsItsDetailSays()
+    {
+        File.WriteAllText(prefs, "LEVELS-CROSSED=10\n");
+        string output = Run("click Play", "wait 1", "click Level - Button 9", "wait 0.9833", "show", "wait 1", "show", "wait 0.5", "show", "wait 1.5", "show", "wait 1", "show");
+        float[] expected = { 120, 240, 180, 90, 150 };
+        for (int i = 0; i < expected.Length; i++)
+            Assert.InRange(float.Parse(Regex.Match(Shown(output, i + 1), "Rotator z=([0-9.]+)").Groups[1].Value), expected[i] - 5, expected[i] + 5);
     }
 }

@@ -149,7 +149,6 @@ namespace UnityEngine
         }
 
         public void Rotate(float x, float y, float z) { eulerAngles = euler + new Vector3(x, y, z); }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform p)
@@ -219,9 +218,7 @@ namespace UnityEngine
         internal void Send(string message)
         {
             var m = Find(GetType(), message);
-            if (m == null) return;
-            var r = m.Invoke(this, null) as IEnumerator;
-            if (r != null) StartCoroutine(r);
+            if (m != null) m.Invoke(this, null);
         }
 
         public void Invoke(string methodName, float time)

@@ -20,12 +20,17 @@ public class FadeManager : MonoBehaviour
 
     public void ActiveThisWithoutFaddingEffect(GameObject panel)
     {
+        SwitchTo(panel);
+        gameObject.SetActive(false);
+    }
+
+    void SwitchTo(GameObject panel)
+    {
         UIManager.Instance.InactiveAll();
         if (panel != null)
         {
             panel.SetActive(true);
         }
-        gameObject.SetActive(false);
     }
 
     IEnumerator Fade(GameObject panel)
@@ -35,11 +40,7 @@ public class FadeManager : MonoBehaviour
             SetAlpha(t / fadeTime);
             yield return null;
         }
-        UIManager.Instance.InactiveAll();
-        if (panel != null)
-        {
-            panel.SetActive(true);
-        }
+        SwitchTo(panel);
         for (float t = fadeTime; t > 0; t -= Time.deltaTime)
         {
             SetAlpha(t / fadeTime);

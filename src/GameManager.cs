@@ -43,7 +43,6 @@ public class GameManager : MonoBehaviour
         background.transform.eulerAngles = Vector3.zero;
         background.transform.position = startPosition;
         background.transform.localScale = startScale;
-        PoolManager.Instance.InactivePool();
         dotAngles.Clear();
         dots.Clear();
         for (int i = 0; i < detail.initialDot; i++)

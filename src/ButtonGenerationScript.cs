@@ -10,10 +10,10 @@ public class ButtonGenerationScript : MonoBehaviour
 	public GameObject parentPanel;
 	public Sprite levelLockSprite;	
 	/// <summary>
-	/// Because the flag is static, buttons are built only on the first enable of any instance.
+	/// Each instance builds its buttons on its own first enable.
 	/// Later enables only refresh the lock state of myLevels.
 	/// </summary>
-	public static bool once = false;
+	public bool once = false;
 	
 	public int totalLevels = 10 ;
 

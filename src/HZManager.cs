@@ -158,14 +158,12 @@ public class HZManager : Singleton<HZManager> {
 	}
 
 	/// <summary>
-	/// videoFetched latches true once a video has been seen available and is never reset here, so
-	/// this can return true after that video is consumed.
+	/// videoFetched follows whether a skip-level video is ready now, so it turns false once that
+	/// video is consumed.
 	/// </summary>
 	public bool VideoAvailable () {
 
-		if (HZIncentivizedAd.IsAvailable(skipLevelTag)) {
-			videoFetched = true;
-		}
+		videoFetched = HZIncentivizedAd.IsAvailable(skipLevelTag);
 
 		return videoFetched;
     }

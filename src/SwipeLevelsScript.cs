@@ -35,6 +35,7 @@ public class SwipeLevelsScript : MonoBehaviour {
 
 			case TouchPhase.Stationary:
 				startPos = touch.position;
+				startTime=Time.time;
 				break;
 
 			case TouchPhase.Moved:

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -72,6 +73,27 @@ public class RuleTests : IDisposable
         Make<LevelLockManager>();
         Player.Frame();
         Assert.Equal(1, levels.getNumberOfLevelsCrossed());
+    }
+
+    [Fact]
+    public void EveryLevelWheelBuildsItsOwnButtons()
+    {
+        Make<LevelLockManager>();
+        Player.Frame();
+        var levelButton = new GameObject("LevelButton", typeof(RectTransform));
+        levelButton.AddComponent<Button>();
+        new GameObject("Number", typeof(RectTransform)).AddComponent<Text>().transform.SetParent(levelButton.transform);
+        new GameObject("Lock").transform.SetParent(levelButton.transform);
+        for (int i = 0; i < 2; i++)
+        {
+            var wheel = new GameObject("Wheel");
+            wheel.SetActive(false);
+            var buttons = wheel.AddComponent<ButtonGenerationScript>();
+            buttons.parentPanel = wheel;
+            buttons.levelButton = levelButton;
+            wheel.SetActive(true);
+            Assert.Equal(10, buttons.myLevels.Count);
+        }
     }
 
     [Fact]

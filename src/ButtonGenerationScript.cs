@@ -83,7 +83,7 @@ public class ButtonGenerationScript : MonoBehaviour
 		
 		for (int i = 0; i < totalLevels; i++)
 		{
-			GameObject tempObj = Instantiate(levelButton) as GameObject;
+			GameObject tempObj = Instantiate(levelButton);
 			// Numbering runs downward. With 10 levels, i=0 is button 10 at 0 degrees and i=1 is
 			// button 9 at 36 degrees.
 			tempObj.name = "Level - Button " + (totalLevels - i);

@@ -25,7 +25,7 @@ public class PoolManager : MonoBehaviour
                 return t;
             }
         }
-        GameObject dot = Instantiate(dotPrefab) as GameObject;
+        GameObject dot = Instantiate(dotPrefab);
         pool.Add(dot);
         dot.SetActive(true);
         return dot;

@@ -13,10 +13,10 @@ namespace UnityEngine
     {
         public string name;
 
-        public static Object Instantiate(Object original)
+        public static T Instantiate<T>(T original) where T : Object
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            var copy = Copy(((GameObject)original), map);
+            var copy = Copy(original as GameObject, map);
             copy.name = original.name + "(Clone)";
             foreach (var v in map.Values)
             {
@@ -31,7 +31,7 @@ namespace UnityEngine
             }
             Player.roots.Add(copy);
             copy.transform.Sync();
-            return copy;
+            return copy as T;
         }
 
         static GameObject Copy(GameObject g, Dictionary<object, object> map)

@@ -88,8 +88,6 @@ public class ButtonGenerationScript : MonoBehaviour
 			// button 9 at 36 degrees.
 			tempObj.name = "Level - Button " + (totalLevels - i);
 			myLevels.Add(tempObj);
-			Button tempButton;
-			tempButton = tempObj.GetComponent<Button>();
 			
 			if ((totalLevels - i) > LevelLockManager.instance.getNumberOfLevelsCrossed())
 			{
@@ -99,7 +97,7 @@ public class ButtonGenerationScript : MonoBehaviour
 				myLock = tempObj.transform.GetChild(1);
 				myLock.eulerAngles = new Vector3(myLock.eulerAngles.x, myLock.eulerAngles.y, myLock.eulerAngles.z + tempAngle);
 				tempObj.transform.GetChild(0).gameObject.SetActive(false);
-				tempButton.enabled = false;
+				tempObj.GetComponent<Button>().enabled = false;
 				
 				
 				
@@ -113,22 +111,18 @@ public class ButtonGenerationScript : MonoBehaviour
 			Transform tempTextTransform;
 			tempTextTransform = tempObj.transform.GetChild(0);
 			tempTextTransform.eulerAngles = new Vector3(tempTextTransform.eulerAngles.x, tempTextTransform.eulerAngles.y, tempTextTransform.eulerAngles.z + tempAngle);
-			Text tempText;
-			tempText = tempTextTransform.gameObject.GetComponent<Text>();
 			
 			
-			tempText.text = string.Empty + (totalLevels - i);
+			tempTextTransform.GetComponent<Text>().text = string.Empty + (totalLevels - i);
 			
 			
 			
 			Vector3 newPos;
 			newPos = new Vector3();
-			RectTransform rTransform;
-			rTransform = tempObj.GetComponent<RectTransform>();
 			
 			
 			
-			rTransform.sizeDelta = new Vector2(levelButtonWidth, levelButtonHeight);
+			tempObj.GetComponent<RectTransform>().sizeDelta = new Vector2(levelButtonWidth, levelButtonHeight);
 			
 			
 			

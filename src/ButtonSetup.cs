@@ -46,9 +46,6 @@ public class ButtonSetup : MonoBehaviour
     {
         instance = this;
 
-        Button tempBtn;
-        tempBtn = gameObject.GetComponent<Button>();
-
-        tempBtn.onClick.AddListener(() => { clickMe(); });
+        gameObject.GetComponent<Button>().onClick.AddListener(() => { clickMe(); });
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            var copy = Copy(original as GameObject, map);
+            var copy = Copy((GameObject)(Object)original, map);
             copy.name = original.name + "(Clone)";
             foreach (var v in map.Values)
             {
